@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public static class Level
 {
-    static readonly Dictionary<string, bool> last = new Dictionary<string, bool>();
+    static readonly Dictionary<string, bool> last = new();
 
     public static void Main()
     {
@@ -42,13 +42,11 @@ public static class Level
         m.finishoint = Make("finishoint", "EndPoint", false, 0, -10);
         Make("star", "star").AddComponent<Rigidbody>().isKinematic = true;
         v.tri = Make("tri", active: false);
-        Make("midtrigger", "MidPoint");
-        Make("sea", "Sea");
-        Make("traffic", "Traffic");
-        Make("hill", "Hill");
-        Make("gate", "checkpoint");
+        foreach (var tag in new[] { "MidPoint", "Sea", "Traffic", "Hill", "checkpoint", "stoptyre" })
+        {
+            Make(tag, tag);
+        }
         Make("Tyre").AddComponent<CheckPointCount>().speed = 5;
-        Make("stopper", "stoptyre");
         m.parkingimage = Make("parkingimage", active: false).AddComponent<Image>();
         m.controls = Make("controls");
         m.GameOverPanel = Make("GameOverPanel", active: false);
@@ -106,7 +104,7 @@ public static class Level
         foreach (var o in Engine.objects)
         {
             Note(ref s, o.name, o.activeSelf);
-            foreach (var b in o.GetComponents<Behaviour>().Where(b => b is Animator || b is RCC_CarControllerV3))
+            foreach (var b in o.GetComponents<Behaviour>())
             {
                 Note(ref s, o.name + "." + b.GetType().Name, b.enabled);
             }

@@ -16,12 +16,7 @@ public struct Vector3
 {
     public float x, y, z;
 
-    public Vector3(float x, float y, float z)
-    {
-        this.x = x;
-        this.y = y;
-        this.z = z;
-    }
+    public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 }
 
 public class Component
@@ -170,7 +165,7 @@ public static class Engine
         objects.Clear();
         waiting.Clear();
         PlayerPrefs.values.Clear();
-        Time.deltaTime = Time.time = 0;
+        Time.time = 0;
         Time.timeScale = 1;
     }
 

@@ -20,6 +20,7 @@ public class CameraViewScript : MonoBehaviour
 
     [HideInInspector]
     public GameObject tri;
+    int triShown;
 
     public bool timesetting;
     [HideInInspector]
@@ -138,10 +139,10 @@ public class CameraViewScript : MonoBehaviour
             // Retagging keeps a second trigger on the same star from scoring again.
             other.gameObject.tag = "Untagged";
             tri.SetActive(true);
+            triShown++;
 
             FreeModeGameManager.instance.pointget += 20;
-            // With stars close together, an earlier off() can hide tri before the later star's
-            // second ends.
+            // tri stays shown until the last star's second ends.
             StartCoroutine(off());
         }
         if (other.gameObject.tag == "Sea")
@@ -197,7 +198,7 @@ public class CameraViewScript : MonoBehaviour
    IEnumerator off()
     {
         yield return new WaitForSeconds(1);
-        tri.SetActive(false);
+        tri.SetActive(--triShown > 0);
     }
 
     IEnumerator FadeOnoff()
